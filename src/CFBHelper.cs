@@ -482,6 +482,7 @@ public class CFBHelper : MonoBehaviour
         {
             Debug.Log(result.RawResult);
             Debug.Log("Logged in with ID: " + AccessToken.CurrentAccessToken.UserId + "\nGranted Permissions: " + Utilities.ToCommaSeparateList(AccessToken.CurrentAccessToken.Permissions));
+            if (pCallBack != null) pCallBack(result);
         });
     }
 

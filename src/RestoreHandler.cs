@@ -51,6 +51,7 @@ public class RestoreHandler : GUIItemsManager
 		NormalState,
 		RestorePostState,
 		ContinueState,
+		NotReady,
 	}
 
     public GameObject[] _Button;

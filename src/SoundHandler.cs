@@ -82,7 +82,7 @@ public class SoundHandler : MonoBehaviour {
         }
     }
 
-    public void ButtonSound(float pSoundVolume)
+    public void ButtonSound(float pSoundVolume = 1f)
     {
         if (_ButtonSound != null)
         {
@@ -101,8 +101,8 @@ public class SoundHandler : MonoBehaviour {
 
     public void SoundVolumeSet()
     {
-        // Any stored value other than Enable or Disable, including the default of 0 when the key
-        // is missing, leaves the listener volume unchanged.
+        // Enable is 0, also the default when the key is missing, and Disable is 1; any other
+        // stored value leaves the listener volume unchanged.
         switch (PlayerPrefs.GetInt("SoundStatus"))
         {
             case (int)eSoundStates.Enable:

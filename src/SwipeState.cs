@@ -1,0 +1,9 @@
+/// <summary>
+/// Where InputEvents is in a swipe.
+/// </summary>
+public enum SwipeState
+{
+    None,
+    Swiping,
+    Swiped
+}

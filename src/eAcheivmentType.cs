@@ -1,0 +1,6 @@
+public enum eAcheivmentType
+{
+	None,
+	HalfCentury,
+	Century
+}

@@ -1,0 +1,11 @@
+public enum eGameTotalData
+{
+	Score,
+	Overs,
+	Six,
+	Four,
+	MatchCount,
+	One,
+	Two,
+	Three
+}

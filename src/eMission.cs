@@ -1,0 +1,5 @@
+public enum eMission
+{
+	None,
+	ShiftToNext
+}

@@ -1,0 +1,87 @@
+// Stand-in for the Unity engine: Screen, SystemInfo, Social, Gizmos, GUI, WWW, WWWForm, Ray, RaycastHit and the
+// UnityEngine.Networking namespace.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public static class Screen
+    {
+        public static int width { get { return 1280; } }
+        public static int height { get { return 720; } }
+    }
+
+    public enum DeviceType { Unknown, Handheld, Console, Desktop }
+
+    public static class SystemInfo
+    {
+        public static DeviceType deviceType { get { return DeviceType.Desktop; } }
+        public static string deviceName { get { return Environment.MachineName; } }
+    }
+
+    public class LocalUser
+    {
+        // Set by the game-services stand-in on sign-in.
+        public string userName { get; internal set; } = "";
+    }
+
+    public static class Social
+    {
+        public static readonly LocalUser localUser = new LocalUser();
+    }
+
+    public static class Gizmos
+    {
+        public static Color color { get; set; }
+        public static void DrawLine(Vector3 from, Vector3 to) { }
+        public static void DrawSphere(Vector3 center, float radius) { }
+        public static void DrawCube(Vector3 center, Vector3 size) { }
+    }
+
+    public static class GUI
+    {
+        static HashSet<string> sQueued = new HashSet<string>(), sThisFrame = new HashSet<string>();
+
+        internal static void QueueClick(string label) { sQueued.Add(label); }
+        // Called by EngineHost at the start of each frame: labels clicked for this frame.
+        internal static void BeginFrame() { sThisFrame = sQueued; sQueued = new HashSet<string>(); }
+
+        public static void Label(Rect position, Texture image) { }
+        public static bool RepeatButton(Rect position, string text) { return sThisFrame.Contains(text); }
+    }
+
+    public class WWW
+    {
+        public readonly string url;
+        public WWW(string url) { this.url = url; }
+        // No network here: every request is done at once with nothing received.
+        public bool isDone { get { return true; } }
+        public string text { get { return ""; } }
+        public string error { get { return null; } }
+        public void LoadImageIntoTexture(Texture2D texture) { }
+    }
+
+    public class WWWForm
+    {
+        internal readonly Dictionary<string, string> Fields = new Dictionary<string, string>();
+        internal readonly Dictionary<string, byte[]> BinaryData = new Dictionary<string, byte[]>();
+        public void AddField(string fieldName, string value) { Fields[fieldName] = value; }
+        public void AddBinaryData(string fieldName, byte[] contents, string fileName) { BinaryData[fieldName] = contents; }
+    }
+
+    public struct Ray
+    {
+        public Vector3 origin, direction;
+    }
+
+    public struct RaycastHit
+    {
+        public Vector3 point;
+    }
+}
+
+namespace UnityEngine.Networking
+{
+    // Only named by `using`; no request is ever made.
+    public class UnityWebRequest { }
+}
