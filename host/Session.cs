@@ -16,7 +16,7 @@ namespace Host
 
         public bool Quit { get { return EngineHost.QuitRequested; } }
 
-        public Session(string dataDir, string build = "Free", int seed = 1)
+        public Session(string dataDir, string build, int seed)
         {
             EngineHost.DataPath = dataDir;
             EngineHost.Reset();

@@ -7,7 +7,6 @@ using UnityEngine;
 
 namespace Facebook.Unity
 {
-    public delegate void InitDelegate();
     public delegate void FacebookDelegate<T>(T result) where T : IResult;
     public enum HttpMethod { GET, POST }
     public enum OGActionType { SEND, ASKFOR, TURN }
@@ -24,7 +23,7 @@ namespace Facebook.Unity
             get { return AccessToken.CurrentAccessToken != null; }
         }
 
-        public static void Init(InitDelegate onInitComplete = null)
+        public static void Init(Action onInitComplete = null)
         {
             IsInitialized = true;
             if (onInitComplete != null) onInitComplete();
@@ -54,7 +53,7 @@ namespace Facebook.Unity
 
         public static void API(string query, HttpMethod method, FacebookDelegate<IGraphResult> callback, WWWForm formData)
         {
-            Answer(callback, GraphServer.Api(query, method, formData.Fields, formData.BinaryData));
+            Answer(callback, GraphServer.Api(query, method, null, formData.BinaryData));
         }
 
         public static void AppRequest(string message, IEnumerable<string> to = null, IEnumerable<object> filters = null, IEnumerable<string> excludeIds = null,
@@ -107,7 +106,6 @@ namespace Facebook.Unity
         string Error { get; }
         IDictionary<string, object> ResultDictionary { get; }
         string RawResult { get; }
-        bool Cancelled { get; }
     }
 
     public interface IGraphResult : IResult
@@ -129,7 +127,6 @@ namespace Facebook.Unity
         public string Error { get; set; }
         public IDictionary<string, object> ResultDictionary { get; set; }
         public string RawResult { get; set; }
-        public bool Cancelled { get; set; }
         public Texture2D Texture { get; set; }
     }
 

@@ -251,12 +251,7 @@ namespace Facebook.Unity
             return aResult;
         }
 
-        static Result Cancelled()
-        {
-            Result aResult = Answer(new JsonObject { ["cancelled"] = true, ["did_complete"] = false });
-            aResult.Cancelled = true;
-            return aResult;
-        }
+        static Result Cancelled() { return Answer(new JsonObject { ["cancelled"] = true, ["did_complete"] = false }); }
 
         static object ToObject(JsonNode pNode)
         {

@@ -10,7 +10,6 @@ namespace Platform
 	public static class NativeSide
 	{
 		public static readonly List<KeyValuePair<string, string>> Requests = new List<KeyValuePair<string, string>>();
-		public static readonly List<string> Scores = new List<string>();
 		public static readonly List<string> Achievements = new List<string>();
 		public static readonly List<string> Notifications = new List<string>();
 		public static bool SignedIn;
@@ -37,14 +36,11 @@ namespace Platform
 				MicOn = pData == "1";
 				lStatus = MicOn;
 				break;
-			case "Send_Score":
-				Scores.Add(pData);
-				lStatus = SignedIn;
-				break;
 			case "Send_Achievement":
 				Achievements.Add(pData);
 				lStatus = SignedIn;
 				break;
+			case "Send_Score":
 			case "Show_Score":
 			case "Show_Achievement":
 				lStatus = SignedIn;
@@ -70,7 +66,6 @@ namespace Platform
 		public static void Reset()
 		{
 			Requests.Clear();
-			Scores.Clear();
 			Achievements.Clear();
 			Notifications.Clear();
 			SignedIn = false;

@@ -21,13 +21,10 @@ namespace UnityEngine
 
     public class Animator : Behaviour
     {
-        public float speed = 1f;
-        // The state last asked for with Play.
-        public string PlayedState;
         readonly Dictionary<string, int> mInts = new Dictionary<string, int>();
         readonly Dictionary<string, float> mFloats = new Dictionary<string, float>();
 
-        public void Play(string stateName) { PlayedState = stateName; }
+        public void Play(string stateName) { }
         public int GetInteger(string name) { int v; return mInts.TryGetValue(name, out v) ? v : 0; }
         public void SetInteger(string name, int value) { mInts[name] = value; }
         public float GetFloat(string name) { float v; return mFloats.TryGetValue(name, out v) ? v : 0f; }
@@ -36,14 +33,11 @@ namespace UnityEngine
 
     public class AnimationState
     {
-        public string name;
         public float speed = 1f;
     }
 
     public class Animation : Behaviour
     {
-        // The clip last asked for with Play, CrossFade or CrossFadeQueued.
-        public string PlayedClip;
         readonly Dictionary<string, AnimationState> mStates = new Dictionary<string, AnimationState>();
 
         public AnimationState this[string name]
@@ -51,12 +45,12 @@ namespace UnityEngine
             get
             {
                 AnimationState s;
-                if (!mStates.TryGetValue(name, out s)) mStates[name] = s = new AnimationState { name = name };
+                if (!mStates.TryGetValue(name, out s)) mStates[name] = s = new AnimationState();
                 return s;
             }
         }
-        public bool Play(string animation) { PlayedClip = animation; return true; }
-        public void CrossFade(string animation) { PlayedClip = animation; }
-        public AnimationState CrossFadeQueued(string animation, float fadeLength = 0.3f) { PlayedClip = animation; return this[animation]; }
+        public void Play(string animation) { }
+        public void CrossFade(string animation) { }
+        public void CrossFadeQueued(string animation, float fadeLength = 0.3f) { }
     }
 }

@@ -144,19 +144,11 @@ namespace UnityEngine
             (obj as Component)?.gameObject.mComponents.Remove((Component)obj);
         }
 
-        // OnApplicationPause(paused) to every running script, as when the app goes to the background and back.
-        public static void ApplicationPause(bool paused) { Broadcast("OnApplicationPause", paused); }
-
-        internal static void Broadcast(string message, params object[] args)
-        {
-            foreach (MonoBehaviour b in sBehaviours.ToArray()) if (b.mAwoken && !b.IsDead && b.gameObject.activeInHierarchy) b.Send(message, args);
-        }
-
         internal static void Quit()
         {
             if (QuitRequested) return;
             if (sInStep) { sQuitPending = true; return; }
-            Broadcast("OnApplicationQuit");
+            foreach (MonoBehaviour b in sBehaviours.ToArray()) if (b.mAwoken && !b.IsDead && b.gameObject.activeInHierarchy) b.Send("OnApplicationQuit");
             QuitRequested = true;
         }
     }
@@ -179,7 +171,7 @@ namespace UnityEngine
         public static void OpenURL(string url) { Debug.Log("OpenURL: " + url); }
     }
 
-    public enum KeyCode { None = 0, Escape = 27, B = 98 }
+    public enum KeyCode { Escape = 27, B = 98 }
 
     public static class Input
     {

@@ -12,8 +12,6 @@ namespace UnityEngine.Events
     {
         List<UnityAction> mListeners = new List<UnityAction>();
         public void AddListener(UnityAction call) { mListeners.Add(call); }
-        public void RemoveListener(UnityAction call) { mListeners.Remove(call); }
-        public void RemoveAllListeners() { mListeners.Clear(); }
         public void Invoke() { foreach (UnityAction a in mListeners.ToArray()) a(); }
     }
 
@@ -22,8 +20,6 @@ namespace UnityEngine.Events
     {
         List<UnityAction<T0>> mListeners = new List<UnityAction<T0>>();
         public void AddListener(UnityAction<T0> call) { mListeners.Add(call); }
-        public void RemoveListener(UnityAction<T0> call) { mListeners.Remove(call); }
-        public void RemoveAllListeners() { mListeners.Clear(); }
         public void Invoke(T0 arg0) { foreach (UnityAction<T0> a in mListeners.ToArray()) a(arg0); }
     }
 }

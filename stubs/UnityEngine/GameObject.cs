@@ -11,7 +11,6 @@ namespace UnityEngine
         Transform mTransform;
 
         public GameObject() : this("New Game Object") { }
-        public GameObject(string name) : this(name, new Type[0]) { }
         // As in Unity, typeof(RectTransform) among the components makes the object's transform a RectTransform.
         public GameObject(string name, params Type[] components)
         {
@@ -61,30 +60,19 @@ namespace UnityEngine
             foreach (Component c in mComponents) if (!c.mDestroyed && type.IsInstanceOfType(c)) return c;
             return null;
         }
-        public T GetComponentInChildren<T>() { return (T)(object)FindInChildren(typeof(T), false); }
-        internal Component FindInChildren(Type type, bool includeInactive)
+        public T GetComponentInChildren<T>() { return (T)(object)FindInChildren(typeof(T)); }
+        Component FindInChildren(Type type)
         {
-            if (!includeInactive && !activeInHierarchy) return null;
+            if (!activeInHierarchy) return null;
             Component c = GetComponent(type);
             if (c != null) return c;
             foreach (Transform child in mTransform.mChildren)
-                if ((c = child.gameObject.FindInChildren(type, includeInactive)) != null) return c;
+                if ((c = child.gameObject.FindInChildren(type)) != null) return c;
             return null;
         }
 
         public static GameObject Find(string name)
         {
-            if (name.Contains("/"))
-            {
-                string[] parts = name.TrimStart('/').Split(new[] { '/' }, 2);
-                foreach (GameObject g in EngineHost.AllObjects)
-                    if (g.transform.parent == null && g.name == parts[0] && g.activeInHierarchy)
-                    {
-                        Transform t = g.transform.Find(parts[1]);
-                        if (t != null && t.gameObject.activeInHierarchy) return t.gameObject;
-                    }
-                return null;
-            }
             foreach (GameObject g in EngineHost.AllObjects) if (g.name == name && g.activeInHierarchy) return g;
             return null;
         }

@@ -52,32 +52,20 @@ namespace UnityEngine
 
     public class WWW
     {
-        public readonly string url;
-        public WWW(string url) { this.url = url; }
+        public WWW(string url) { }
         // No network here: every request is done at once with nothing received.
         public bool isDone { get { return true; } }
-        public string text { get { return ""; } }
-        public string error { get { return null; } }
         public void LoadImageIntoTexture(Texture2D texture) { }
     }
 
     public class WWWForm
     {
-        internal readonly Dictionary<string, string> Fields = new Dictionary<string, string>();
         internal readonly Dictionary<string, byte[]> BinaryData = new Dictionary<string, byte[]>();
-        public void AddField(string fieldName, string value) { Fields[fieldName] = value; }
         public void AddBinaryData(string fieldName, byte[] contents, string fileName) { BinaryData[fieldName] = contents; }
     }
 
-    public struct Ray
-    {
-        public Vector3 origin, direction;
-    }
-
-    public struct RaycastHit
-    {
-        public Vector3 point;
-    }
+    public struct Ray { }
+    public struct RaycastHit { }
 }
 
 namespace UnityEngine.Networking

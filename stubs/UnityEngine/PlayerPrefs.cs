@@ -28,11 +28,9 @@ namespace UnityEngine
         }
 
         static void Remove(string key) { sStore.Int.Remove(key); sStore.String.Remove(key); }
-        public static int GetInt(string key) { return GetInt(key, 0); }
-        public static int GetInt(string key, int defaultValue) { int v; return sStore.Int.TryGetValue(key, out v) ? v : defaultValue; }
+        public static int GetInt(string key) { int v; return sStore.Int.TryGetValue(key, out v) ? v : 0; }
         public static void SetInt(string key, int value) { Remove(key); sStore.Int[key] = value; Save(); }
-        public static string GetString(string key) { return GetString(key, ""); }
-        public static string GetString(string key, string defaultValue) { string v; return sStore.String.TryGetValue(key, out v) ? v : defaultValue; }
+        public static string GetString(string key) { string v; return sStore.String.TryGetValue(key, out v) ? v : ""; }
         public static void SetString(string key, string value) { Remove(key); sStore.String[key] = value ?? ""; Save(); }
         public static bool HasKey(string key) { return sStore.Int.ContainsKey(key) || sStore.String.ContainsKey(key); }
         public static void DeleteAll() { sStore = new Store(); Save(); }

@@ -36,11 +36,7 @@ namespace UnityEngine
         Material[] mMaterials;
         // Like Unity's, the renderer has a material of its own once asked for one.
         public Material material { get { return materials[0]; } set { materials[0] = value; } }
-        public Material[] materials
-        {
-            get { if (mMaterials == null || mMaterials.Length == 0) mMaterials = new[] { new Material() }; return mMaterials; }
-            set { mMaterials = value; }
-        }
+        public Material[] materials { get { return mMaterials ?? (mMaterials = new[] { new Material() }); } }
     }
 
     public class TrailRenderer : Renderer { }
@@ -56,16 +52,11 @@ namespace UnityEngine
         public Texture mainTexture;
         public Vector2 mainTextureOffset;
         readonly Dictionary<string, float> mFloats = new Dictionary<string, float>();
-        readonly Dictionary<string, Vector2> mOffsets = new Dictionary<string, Vector2>();
 
         public float GetFloat(string name) { float v; return mFloats.TryGetValue(name, out v) ? v : 0f; }
         public void SetFloat(string name, float value) { mFloats[name] = value; }
         public void SetColor(string name, Color value) { if (name == "_Color") color = value; }
-        public void SetTextureOffset(string name, Vector2 offset)
-        {
-            if (name == "_MainTex") mainTextureOffset = offset;
-            else mOffsets[name] = offset;
-        }
+        public void SetTextureOffset(string name, Vector2 offset) { if (name == "_MainTex") mainTextureOffset = offset; }
     }
 
     public class Texture : Object
@@ -150,13 +141,6 @@ namespace UnityEngine
 
     public class Sprite : Object
     {
-        public Texture2D texture { get; private set; }
-        public Rect rect { get; private set; }
-        public Vector2 pivot { get; private set; }
-
-        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
-        {
-            return new Sprite { texture = texture, rect = rect, pivot = pivot };
-        }
+        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) { return new Sprite(); }
     }
 }

@@ -38,15 +38,15 @@ namespace UnityEngine.UI
     {
         [Serializable] public class SliderEvent : UnityEvent<float> { }
         public SliderEvent onValueChanged = new SliderEvent();
-        public float minValue = 0f, maxValue = 1f;
+        public float maxValue = 1f;
         float mValue;
-        // As in Unity, setting a new value (kept within minValue..maxValue) raises onValueChanged.
+        // As in Unity, setting a new value (kept within 0..maxValue) raises onValueChanged.
         public float value
         {
             get { return mValue; }
             set
             {
-                float v = Mathf.Clamp(value, minValue, maxValue);
+                float v = Mathf.Clamp(value, 0f, maxValue);
                 if (v == mValue) return;
                 mValue = v;
                 onValueChanged.Invoke(v);

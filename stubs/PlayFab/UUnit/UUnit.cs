@@ -8,23 +8,7 @@ using System.Reflection;
 
 namespace PlayFab.UUnit
 {
-    public class UUnitTestCase
-    {
-        protected virtual void SetUp()
-        {
-        }
-
-        protected virtual void TearDown()
-        {
-        }
-
-        internal void Run(MethodInfo pTest)
-        {
-            SetUp();
-            try { pTest.Invoke(this, null); }
-            finally { TearDown(); }
-        }
-    }
+    public class UUnitTestCase { }
 
     public class UUnitTestSuite
     {
@@ -58,7 +42,7 @@ namespace PlayFab.UUnit
             {
                 var aTest = mTests[mNext++];
                 Exception aError = null;
-                try { ((UUnitTestCase)Activator.CreateInstance(aTest.Key)).Run(aTest.Value); }
+                try { aTest.Value.Invoke(Activator.CreateInstance(aTest.Key), null); }
                 catch (TargetInvocationException e) { aError = e.InnerException ?? e; }
                 catch (Exception e) { aError = e; }
                 mResults.Add(aTest.Key.Name + "." + aTest.Value.Name, aError);
