@@ -121,7 +121,7 @@ public class InputEvents {
             if (Mathf.Atan2(mV2SwipeDelta.y, mV2SwipeDelta.x) * 180 / Mathf.PI > 0)
             {
                 _FSwipeAngle = Mathf.Atan(mV2SwipeDelta.y / mV2SwipeDelta.x) * 180 / Mathf.PI;
-                if(_FSwipeAngle<0)
+                if(_FSwipeAngle<=0)
                 _FSwipeAngle = 180 + _FSwipeAngle;
                 Debug.Log(_FSwipeAngle);
 
