@@ -76,30 +76,38 @@ namespace Game.Tests
             Assert.True(Play.Shown(p.Run("click ReplayButton", "wait 0.1", "show"), "BowlerDetailsCanvas"));
         }
 
-        [Fact]
-        public void GameOver_ReviveThroughRewardedVideoPlaysOnThenStatsWithStrikeRate()
+        // Six hits, the next bowler, then no swipe until out: the revive prompt.
+        static string HitsThenOut(Play p)
         {
-            Play p = Play.Match(dir: Play.NewDir(Best20));
             for (int i = 0; i < 6; i++) p.Hit();
             p.WaitFor("BowlerDetailsCanvas");
             p.Run("click BackGround");
-            string revive = p.WaitFor("ReviveCanvas", 30);
+            return p.WaitFor("ReviveCanvas", 30);
+        }
+
+        [Fact]
+        public void GameOver_ReviveCountsDownToStatsWithStrikeRate_ReplayThenReviveThroughRewardedVideo()
+        {
+            Play p = Play.Match(dir: Play.NewDir(Best20));
+            string revive = HitsThenOut(p);
             Assert.Equal("9", Play.Text(revive, "TCountDown"));
             Assert.Equal("KEEP GOING ?", Play.Text(revive, "MainText"));
             Assert.Equal("5", Play.Text(p.Run("wait 5", "show"), "TCountDown"));
+            Assert.True(Play.Shown(p.WaitFor("GameOverMissionCanvas", 6), "GameOverMissionCanvas"));
 
-            string on = p.Run("click ContinueButton", "wait 0.1", "show");
-            Assert.Contains(NativeSide.Requests, r => r.Key == "Show_Video_Ads" && r.Value == "2");
-            Assert.False(Play.Shown(on, "ReviveCanvas"));
-            Assert.Equal("", p.Run("waitball"));
-
-            p.WaitFor("GameOverMissionCanvas", 40);
             string stats = p.Run("click BackGround", "wait 0.1", "show");
             string score = Play.Text(stats, "TPresentscore");
             Assert.True(int.Parse(score) >= 20);
             Assert.Equal(score, Play.Text(stats, "TBestCount"));
             int balls = int.Parse(Play.Text(stats, "TOversCount")) * 6 + int.Parse(Play.Text(stats, "TBallCount").TrimStart('.'));
             Assert.Equal((int.Parse(score) * 100f / balls).ToString("f2"), Play.Text(stats, "TStkRate"));
+
+            p.Run("click ReplayButton", "wait 0.2", "click BackGround");
+            Assert.True(Play.Shown(HitsThenOut(p), "ReviveCanvas"));
+            string on = p.Run("click ContinueButton", "wait 0.1", "show");
+            Assert.Contains(NativeSide.Requests, r => r.Key == "Show_Video_Ads" && r.Value == "2");
+            Assert.False(Play.Shown(on, "ReviveCanvas"));
+            Assert.Equal("", p.Run("waitball"));
         }
 
         [Fact]
@@ -153,7 +161,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void DoubleScore_WatchedVideoDoublesTheNextSix()
+        public void DoubleScore_WatchedVideoDoublesTheNextHit()
         {
             Play p = Play.Match();
             p.Run("wait 0.1");
@@ -191,10 +199,12 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void SceneEffects_SixPopsUpItsScoreCloudsMoveAndTheClockRuns()
+        public void SceneEffects_SixPopsUpItsScoreCloudsAndSkyMoveAndTheClockRuns()
         {
             Play p = Play.Match();
             Material clouds = Play.Find<CloudAnimationHomeRunDerby>()._CloudMaterials;
+            Material sky = Play.Find<TilingAnimation>().GetComponent<Renderer>().material;
+            Vector2 skyAt = sky.mainTextureOffset;
             p.Hit();
             p.Run("wait 2.6");
             GameObject popUp = GameObject.Find("ScoreStatsPopUp");
@@ -205,6 +215,7 @@ namespace Game.Tests
             Assert.NotNull(clouds.mainTexture);
             Assert.NotSame(first, clouds.mainTexture);
             Assert.True(TimeHandler.Instance._TotalGameTime > 5f);
+            Assert.NotEqual(skyAt, sky.mainTextureOffset);
         }
     }
 }

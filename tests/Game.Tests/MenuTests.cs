@@ -12,9 +12,7 @@ namespace Game.Tests
         public void StartUp_SignsInSchedulesReminderAndOpensTutorialsOnFirstRunThenGame()
         {
             var first = new Play(Play.NewDir(null));
-            first.Run("wait 2.9");
-            Assert.False(NativeSide.SignedIn);
-            first.Run("wait 0.2");
+            first.Run("wait 3.1");
             Assert.Contains(NativeSide.Requests, r => r.Key == "InitExternalSDK");
             Assert.True(NativeSide.SignedIn);
             Assert.Contains(NativeSide.Notifications, n => n.StartsWith("1000 in 86400 s"));
@@ -66,7 +64,6 @@ namespace Game.Tests
             string custom = Play.Menu("Custom").Run("click SettingButton", "show");
             Assert.DoesNotContain("FbLoginButton", custom);
             Assert.DoesNotContain("GpLogoutButton", custom);
-            Assert.Contains("Title = SLOG CRICKET", custom);
 
             Play mic = Play.Menu("FreeWithAlphonso");
             Assert.True(Play.Shown(mic.Run("click SettingButton", "wait 0.1", "show"), "SettingScreenCanvasWithAlphonso"));

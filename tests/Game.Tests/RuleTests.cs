@@ -161,8 +161,8 @@ namespace Game.Tests
         // A hit ball reaching the boundary before it lands is a six, after landing a four; each counted once, in the
         // match and the kept totals.
         [Theory]
-        [InlineData(false, false)]
-        [InlineData(true, true)]
+        [InlineData(false, true)]
+        [InlineData(true, false)]
         public void HitBall_SixInTheAir_FourAfterLanding(bool landed, bool doubled)
         {
             Play p = Match("\"TotalGameScore\":30,\"TotalSixCount\":2,\"TotalFourCount\":5");
