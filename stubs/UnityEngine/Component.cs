@@ -58,7 +58,8 @@ namespace UnityEngine
             if (EngineHost.sBuilding > 0 || IsDead || mGameObject.IsPrefab) return;
             bool active = mGameObject.activeInHierarchy;
             if (!active) foreach (Coroutine c in EngineHost.sCoroutines) if (c.Owner == (object)this) c.Done = true;
-            if (active && !mAwoken) { mAwoken = true; Send("Awake"); if (IsDead) return; }
+            // As in Unity, a script is told OnApplicationPause(false) while it initializes, just after Awake.
+            if (active && !mAwoken) { mAwoken = true; Send("Awake"); if (IsDead) return; Send("OnApplicationPause", false); }
             bool want = active && mEnabled;
             if (want && !mOnEnabled) { mOnEnabled = true; Send("OnEnable"); }
             else if (!want && mOnEnabled) { mOnEnabled = false; Send("OnDisable"); }
