@@ -24,7 +24,6 @@ public class GameEventHandler
 	}
 
 	private Dictionary<string, GameEventHandlerInterface> mHandlers = new Dictionary<string, GameEventHandlerInterface>();
-	private eGameEvents meGameEvent;
 
 	/// <summary>
 	/// A second handler under the same key replaces the first.
@@ -36,10 +35,8 @@ public class GameEventHandler
 
 	public eGameEvents GameEvent
 	{
-		get { return meGameEvent; }
 		set
 		{
-			meGameEvent = value;
 			foreach (GameEventHandlerInterface lHandler in new List<GameEventHandlerInterface>(mHandlers.Values))
 			{
 				lHandler.OnEventReceived(value);
