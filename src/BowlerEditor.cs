@@ -111,13 +111,16 @@ public class BowlerEditor : MonoBehaviour {
 
     /// <summary>
     /// At an over's end (BallHandler invokes it by name): the next bowler's details, unless the
-    /// game is over.
+    /// game is over. The tutorial is that one over: in the Tutorials scene its finish screen.
     /// </summary>
     public void ChangeBowler()
     {
         if (GameManager.mInstance._eGameState != GameManager.eGameState.GameOver)
         {
-            GuiHandler.instance.LoadBowlerDetailsCanvas();
+            if (GameSceneManager.Instance._eCurrentScene == GameSceneManager.eCurrentScene.Tutorials)
+                GuiHandler.instance.TutorialsFinishCanvas();
+            else
+                GuiHandler.instance.LoadBowlerDetailsCanvas();
         }
     }
 }

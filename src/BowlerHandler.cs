@@ -64,6 +64,10 @@ public class BowlerHandler : MonoBehaviour {
 
         GameHandler.instance.GetPlayerRef.GetComponent<BatsManHitArea>()._Ball = lBall;
         GuiHandler.instance.UpdateBallCount();
+        // The double-score offer (running, countdown, available) follows the balls; GuiHandler
+        // holds the gameplay screen in the Game scene only.
+        if (GameSceneManager.Instance._eCurrentScene == GameSceneManager.eCurrentScene.GamePlay)
+            GuiHandler.instance.UpdateMultiplerValue();
     }
 
     void Update()

@@ -161,7 +161,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void DoubleScore_WatchedVideoDoublesTheNextHit()
+        public void DoubleScore_WatchedVideoDoublesTheNextHitThenTheOfferCountsDown()
         {
             Play p = Play.Match();
             p.Run("wait 0.1");
@@ -176,10 +176,15 @@ namespace Game.Tests
             int ball = int.Parse(Play.Text(scored, "Ball1"));
             Assert.True(ball > 0);
             Assert.Equal((2 * ball).ToString(), Play.Text(scored, "TMainScoreTxt"));
+            Assert.Equal("DOUBLE SCORE ON", Play.Text(scored, "OfferRunning"));
+            for (int i = 0; i < 5; i++) p.Hit();
+            string countdown = p.Run("wait 0.1", "show");
+            Assert.Null(Play.Text(countdown, "OfferRunning"));
+            Assert.Equal("OFFER: IN 3 OVERS", Play.Text(countdown, "OverRemainning"));
         }
 
         [Fact]
-        public void Tutorials_BowlsAtOnceSkipLoadsGame_FinishScreenContinues()
+        public void Tutorials_BowlsAtOnceSkipLoadsGame_OverEndsInFinishScreenThatContinues()
         {
             var p = new Play(Play.NewDir(null));
             string tutorial = p.Run("wait 3.1", "click PlayButton", "wait 0.1", "show");
@@ -191,9 +196,9 @@ namespace Game.Tests
             Assert.Equal(1, p.Pref("Tutorials"));
 
             var again = new Play(Play.NewDir(null));
-            again.Run("wait 3.1", "click PlayButton", "wait 0.1");
-            GuiHandler.instance.TutorialsFinishCanvas();
-            Assert.Contains("WELL PLAYED!", again.Run("wait 0.1", "show"));
+            again.Run("wait 3.1", "click PlayButton");
+            for (int i = 0; i < 6; i++) again.Hit();
+            Assert.Contains("WELL PLAYED!", again.WaitFor("TutorialsFinishCanvas"));
             again.Run("click CONTINUEButton", "wait 0.1");
             Assert.Equal(GameSceneManager.eCurrentScene.Game, GameSceneManager.Instance._eCurrentScene);
         }
