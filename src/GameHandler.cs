@@ -139,6 +139,7 @@ public class GameHandler : MonoBehaviour {
         _iOneRuns = 0;
         _iTwoRuns = 0;
         _iThreeRuns = 0;
+        _eAcheivmentType = eAcheivmentType.None;
 
         MissionHandler.Instance._iOneRuns = 0;
         MissionHandler.Instance._iTwoRuns = 0;
@@ -269,8 +270,8 @@ public class GameHandler : MonoBehaviour {
     }
     /// <summary>
     /// Call this after each change to _iTotalScore. The achievement type moves only forward (None,
-    /// then HalfCentury, then Century), so each threshold is counted once per match as long as
-    /// _eAcheivmentType is reset between matches.
+    /// then HalfCentury, then Century), so each threshold is counted once per match;
+    /// ResetAtGameOver sets it back to None.
     /// </summary>
     public void CenturyStatusUpdate()
     {

@@ -322,7 +322,7 @@ public class GameOverCanvas : GUIItemsManager
                 break;
             case "InviteAllButton":
                 CFBHelper.Instance.DoAppInvite("https://fb.me/YOUR_APP_LINK_ID", "https://images.example/invite_icon.png", null);
-                GoogleAnalyticsHandler.mInstance.HomePageInvite();
+                GoogleAnalyticsHandler.mInstance.GameOverInvite();
                 break;
         }
     }

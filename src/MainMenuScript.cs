@@ -365,7 +365,7 @@ public class MainMenuScript : GUIItemsManager {
 		case "InviteAllButton":
 			Debug.Log ("Invite");
 			CFBHelper.Instance.DoAppInvite("https://applink.example/invite", "https://images.example/app-icon.png",null);
-			GoogleAnalyticsHandler.mInstance.GameOverInvite();
+			GoogleAnalyticsHandler.mInstance.HomePageInvite();
 			break;
 
 		case "ReturnToMenu":

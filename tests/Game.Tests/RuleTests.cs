@@ -115,15 +115,18 @@ namespace Game.Tests
         }
 
         // After each ball: 50 counts one half-century, 100 turns it into a century, each once an innings, on top of
-        // the kept counts.
+        // the kept counts; a game over ("out") begins the next innings of the run.
         [Theory]
         [InlineData("49 50", 4, 1)]
         [InlineData("50 99", 4, 1)]
         [InlineData("50 100 100", 3, 2)]
+        [InlineData("50 out 50", 5, 1)]
         public void HalfCenturyAndCentury_OncePerInnings(string totals, int half, int century)
         {
-            Match("\"HalfCentury\":3,\"Century\":1");
-            foreach (string t in totals.Split(' ')) { GH._iTotalScore = int.Parse(t); GH.CenturyStatusUpdate(); }
+            Play p = Match("\"HalfCentury\":3,\"Century\":1");
+            foreach (string t in totals.Split(' '))
+                if (t == "out") { GuiHandler.instance.LoadGameOverMissionCanvas(true); p.Run("wait 0.1"); }
+                else { GH._iTotalScore = int.Parse(t); GH.CenturyStatusUpdate(); }
             Assert.Equal(half, PlayerPrefs.GetInt("HalfCentury"));
             Assert.Equal(century, PlayerPrefs.GetInt("Century"));
         }
