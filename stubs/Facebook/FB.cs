@@ -76,9 +76,12 @@ namespace Facebook.Unity
             }
         }
 
+        // The SDK delivers each answer from the engine's message loop: an exception in its callback is logged
+        // there and ends that callback alone, so the caller of the request goes on.
         static void Answer<T>(FacebookDelegate<T> pCallback, Result pResult) where T : IResult
         {
-            if (pCallback != null) pCallback((T)(IResult)pResult);
+            try { if (pCallback != null) pCallback((T)(IResult)pResult); }
+            catch (Exception e) { Debug.LogError(e.ToString()); }
         }
     }
 

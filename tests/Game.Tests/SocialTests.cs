@@ -33,6 +33,13 @@ namespace Game.Tests
             p.Hit();
             p.Run("wait 3", "click PauseButton");
             Assert.Matches("\"first_name\": \"Me\",\\s*\"score\": 6", p.Kept("fb.json"));
+
+            // With no friends the panel is shown empty and the login is kept for the next start.
+            Play alone = Play.Menu();
+            string empty = alone.Run("click LoginButton", "wait 0.1", "show");
+            Assert.Contains("InviteAllButton", empty);
+            Assert.DoesNotContain("  Name = ", empty);
+            Assert.Equal(1, alone.Pref("FBLogin"));
         }
 
         [Fact]

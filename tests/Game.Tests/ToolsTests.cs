@@ -45,10 +45,11 @@ namespace Game.Tests
         [Fact]
         public void Analytics_ScreensAndEventsAreReported()
         {
-            Play p = Play.Match();
+            Play p = Play.Menu();
+            p.Run("click LoginButton", "click InviteAllButton", "click PlayButton", "wait 0.2", "click BackGround", "wait 0.2", "click BackGround");
             p.Hit();
             p.Run("wait 3");
-            Assert.Equal(new[] { "screen MainPage", "event GamePlayPlay", "screen Missions", "event BallScore 6" }, Analytics.Reports);
+            Assert.Equal(new[] { "screen MainPage", "event HomePageInvite", "event GamePlayPlay", "screen Missions", "event BallScore 6" }, Analytics.Reports);
         }
     }
 }
