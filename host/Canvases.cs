@@ -11,7 +11,6 @@ namespace Host
     {
         static GameObject[] Canvases()
         {
-            GameObject row = FriendRow();
             return new[]
             {
                 Canvas<MainMenuScript>("MainMenuCanvas", "PlayButton SettingButton MissionButton StatsButton LeaderBoardButton AchievementButton GooglePlayButton RemoveAdsButton LoginButton ReturnToMenu", (c, r) =>
@@ -19,7 +18,7 @@ namespace Host
                     c._LoginButton = c._FbLoginButton = Child(r, "LoginButton");
                     c._AchievementButton = Child(r, "AchievementButton"); c._LeaderBoardButton = Child(r, "LeaderBoardButton");
                     c._PlayBtn = (RectTransform)Child(r, "PlayButton").transform;
-                    c._scrFriendsPanelHandler = c._sFriendsPanelHandler = Friends(r, row);
+                    c._scrFriendsPanelHandler = c._sFriendsPanelHandler = Friends(r, FriendRow(true));
                     c._FbInviteFriendPanel = c._sFriendsPanelHandler.gameObject;
                     c._SelectionPanelAnimator = Anim(r);
                     c._Scroller = Ui("Scroller", r, typeof(TestingGUI));
@@ -68,9 +67,13 @@ namespace Host
                     c._OfferInfoDisable = Ui("OfferInfoDisable", r); c._OfferInfoDisable.SetActive(false);
                     c._OfferInfoRunning = Txt("OfferRunning", r, "DOUBLE SCORE ON").gameObject; c._OfferInfoRunning.SetActive(false);
                     c._GoScoreMultiplier = Txt("ScoreMultiplier", r, "x2").gameObject; c._GoScoreMultiplier.SetActive(false);
-                    c._gMissionBar = Ui("MissionPopUp", r); c._gMissionBar.SetActive(false);
+                    // The mission pop-up waits at its hidden point above the shown one and slides between them.
+                    c._gMissionBar = Ui("MissionPopUp", r); c._gMissionBar.transform.localPosition = MissionHidden; c._gMissionBar.SetActive(false);
                     c._tMissionText = Txt("MissionText", c._gMissionBar.transform);
                     c._sMissionMovement = Add<MissionMovement>(c._gMissionBar);
+                    Transform hidden = Ui("MissionHidden", r).transform;
+                    hidden.localPosition = MissionHidden;
+                    Set(c._sMissionMovement, "mt_DisableReference", hidden);
                     Fill(c._sMissionMovement, r);
                 }),
                 Canvas<PauseScreenCanvas>("PauseScreenCanvas", "ResumeButton MenuButton SoundOnButton SoundOffButton", (c, r) =>
@@ -88,7 +91,7 @@ namespace Host
                 Canvas<GameOverCanvas>("GameOverCanvas", "HomeButton ReplayButton FbLoginButton", (c, r) =>
                 {
                     c._FbLoginButton = c._LoginButton = Child(r, "FbLoginButton");
-                    c._scrFriendsPanelHandler = c._sFriendsPanelHandler = Friends(r, row);
+                    c._scrFriendsPanelHandler = c._sFriendsPanelHandler = Friends(r, FriendRow(false));
                     c._FbInviteFriendPanel = c._sFriendsPanelHandler.gameObject;
                     c._GoMultiplier = UiButton("MultiplierButton", r, "LoadMultiplierCanvas").gameObject;
                 }),
@@ -105,7 +108,7 @@ namespace Host
                 + (micOptOut ? " OptOutOn OptOutOff" : ""), (c, r) =>
             {
                 c._GoSoundOn = Child(r, "SoundButtonOn"); c._GoSoundOff = Child(r, "SoundButtonOff");
-                c._GoFbLogin = Child(r, "FbLoginButton"); c._GoFbLogOut = Child(r, "FbLogoutButton");
+                c._FbLoginButton = c._GoFbLogin = Child(r, "FbLoginButton"); c._FbInviteFriendPanel = c._GoFbLogOut = Child(r, "FbLogoutButton");
                 c._GoGpLogin = Child(r, "GpLoginButton"); c._GoGpLogOut = Child(r, "GpLogoutButton");
                 if (micOptOut) { c._OptOutOn = Child(r, "OptOutOn"); c._OptOutOff = Child(r, "OptOutOff"); }
                 c.mCustomButtons = new[] { c._GoFbLogin, c._GoFbLogOut, c._GoGpLogin, c._GoGpLogOut };
@@ -134,6 +137,7 @@ namespace Host
         // ---- helpers ----
 
         const string TitleId = "5C1A";
+        static readonly Vector3 MissionHidden = new Vector3(0f, 2f, 0f);
 
         static GameObject Canvas<T>(string name, string buttons, Action<T, Transform> set) where T : GUIItemsManager
         {
@@ -197,12 +201,13 @@ namespace Host
             });
         }
 
-        static GameObject FriendRow()
+        // A friend row; only the main menu handles a challenge (OnChallengeCall), so only its rows have SendButton.
+        static GameObject FriendRow(bool challenge)
         {
             GameObject row = EngineHost.Prefab(Ui("FriendItem", null, typeof(FriendItem)));
             Txt("Name", row.transform); Txt("ScoreValue", row.transform); Ui("Image", row.transform, typeof(Image));
             Txt("Text", UiButton("InviteButton", row.transform, "OnInviteCall").transform, "Invite");
-            Txt("Text", UiButton("SendButton", row.transform, "OnChallengeCall").transform, "Challenge");
+            if (challenge) Txt("Text", UiButton("SendButton", row.transform, "OnChallengeCall").transform, "Challenge");
             Fill(row.GetComponent<FriendItem>(), row.transform);
             row.SetActive(false);   // a row wakes once FriendsPanelHandler has named it after its friend
             return row;

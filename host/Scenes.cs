@@ -121,7 +121,7 @@ namespace Host
                                       (new Vector3(-72.5f, 50f, 15f), new Vector3(5f, 100f, 120f)), (new Vector3(0f, 50f, -42.5f), new Vector3(150f, 100f, 5f)) })
             {
                 Box("Boundary", null, w.Item1, w.Item2, false, "Boundry");
-                Box("BoundaryCollider", null, w.Item1 - 3.5f * new Vector3(Math.Sign(w.Item1.x), 0f, w.Item1.x == 0f ? Math.Sign(w.Item1.z) : 0f), w.Item2, true);
+                Box("BoundaryCollider", null, w.Item1 - 0.25f * new Vector3(Math.Sign(w.Item1.x), 0f, w.Item1.x == 0f ? Math.Sign(w.Item1.z) : 0f), w.Item2, true);
             }
 
             // Scene dressing: crowd, clouds, scrolling boards, billboard, look-at.
@@ -167,6 +167,7 @@ namespace Host
             GameObject indicator = Go("BallIndicator", Vector3.zero, typeof(Renderer));
             GameObject ball = EngineHost.Prefab(Go("BallPrefab", Vector3.zero, typeof(SphereCollider), typeof(Rigidbody), typeof(Renderer), typeof(TrailRenderer), typeof(TestingBallSpeed)));
             ball.GetComponent<SphereCollider>().radius = 0.11f;
+            ball.GetComponent<Renderer>().material.SetFloat("_RimWidth", 0.6f);   // the rim pulses between 0.3 and this
             ball.GetComponent<TrailRenderer>().enabled = false;
             Go("Trail", ball.transform).SetActive(false);
             Add<BallHandler>(ball, b => b._BallIndicator = indicator.transform);

@@ -80,11 +80,12 @@ namespace Host
             GUIItem item = Find<GUIItem>(name);
             Button button = item != null ? item.GetComponent<Button>() : Find<Button>(name);
             if (button != null && (!button.enabled || !button.interactable)) return "button " + name + " is not enabled\n";
+            bool found = item != null || button != null;
             if (item != null) Safe(item.OnClick);
             else if (button != null) Safe(button.onClick.Invoke);
             else EngineHost.ClickLabel(name);
             Frames(1);
-            return "";
+            return found || EngineHost.LabelDrawn(name) ? "" : "no active button " + name + "\n";
         }
 
         // As in Unity, an exception in a script's event handler is logged and play goes on.
@@ -117,19 +118,23 @@ namespace Host
             return "";
         }
 
-        // Plays until the delivered ball is in the batsman's hit zone (precision above 0), at most 10 s.
+        // Plays until the delivered ball is in the batsman's hit zone (precision above 0), at most 10 s. The hit zone
+        // takes a ball's position in its Update, so a new ball is judged from the frame after it is first seen: until
+        // then the zone still holds the last ball's position.
         static string WaitBall()
         {
+            GameObject seen = null;
             for (int i = 0; i < 500 && !EngineHost.QuitRequested; i++)
             {
                 BowlerHandler bowler = BowlerHandler.instance;
-                if (bowler != null && bowler._GoGeneratedBall != null && GameHandler.instance != null
-                    && bowler._GoGeneratedBall.GetComponent<BallHandler>()._BallState == eBallState.None)
+                GameObject ball = bowler != null ? bowler._GoGeneratedBall : null;
+                if (ball != null && ball == seen && GameHandler.instance != null && ball.GetComponent<BallHandler>()._BallState == eBallState.None)
                 {
                     BatsManHitArea area = GameHandler.instance.GetPlayerRef.GetComponent<BatsManHitArea>();
                     float p = area.OnHitBall();
                     if (area._Ball != null && p > 0f && p <= 1f) return "";
                 }
+                seen = ball;
                 EngineHost.Step();
             }
             return "no ball came into the hit zone\n";

@@ -36,6 +36,8 @@ namespace UnityEngine
         public static void SetMouse(Vector3 position, bool held) { sNextMouse = position; sNextHeld = held; }
         public static void PressKey(KeyCode key) { sNextKeys.Add(key); }
         public static void ClickLabel(string label) { GUI.QueueClick(label); }
+        // Whether a GUI button with this label was drawn in the last frame.
+        public static bool LabelDrawn(string label) { return GUI.Drawn(label); }
 
         public static void Reset()
         {

@@ -40,14 +40,15 @@ namespace UnityEngine
 
     public static class GUI
     {
-        static HashSet<string> sQueued = new HashSet<string>(), sThisFrame = new HashSet<string>();
+        static HashSet<string> sQueued = new HashSet<string>(), sThisFrame = new HashSet<string>(), sDrawn = new HashSet<string>();
 
         internal static void QueueClick(string label) { sQueued.Add(label); }
-        // Called by EngineHost at the start of each frame: labels clicked for this frame.
-        internal static void BeginFrame() { sThisFrame = sQueued; sQueued = new HashSet<string>(); }
+        // Called by EngineHost at the start of each frame: labels clicked for this frame; none drawn yet.
+        internal static void BeginFrame() { sThisFrame = sQueued; sQueued = new HashSet<string>(); sDrawn.Clear(); }
+        internal static bool Drawn(string label) { return sDrawn.Contains(label); }
 
         public static void Label(Rect position, Texture image) { }
-        public static bool RepeatButton(Rect position, string text) { return sThisFrame.Contains(text); }
+        public static bool RepeatButton(Rect position, string text) { sDrawn.Add(text); return sThisFrame.Contains(text); }
     }
 
     public class WWW

@@ -48,6 +48,11 @@ namespace Game.Tests
             Assert.Equal("8", Play.Text(shown, "TMainScoreTxt"));
             Assert.Equal("2", Play.Text(shown, "Ball2"));
             Assert.Equal(8, p.Pref("TotalRunScoredAll"));
+
+            // A ground shot that stops just short of the rope scores its distance.
+            Play rope = Play.Match();
+            rope.Hit("50 200", 0.02);
+            Assert.Equal("3", Play.Text(rope.Run("wait 4.5", "show"), "Ball1"));
         }
 
         [Fact]
@@ -118,6 +123,10 @@ namespace Game.Tests
             p.Hit();
             p.Hit();
             Assert.Equal("SCORE 10 RUNS IN A MATCH", Play.Text(p.Run("wait 3", "show"), "MissionText"));
+            Transform popUp = Play.Find<MissionMovement>().transform;
+            float shownAt = popUp.localPosition.y;
+            p.Run("wait 2");
+            Assert.True(popUp.localPosition.y > shownAt, "the pop-up slides back up");
             for (int i = 0; i < 3; i++) p.Hit();
             p.WaitFor("BowlerDetailsCanvas");
             p.Run("click BackGround");
@@ -211,7 +220,11 @@ namespace Game.Tests
             Material sky = Play.Find<TilingAnimation>().GetComponent<Renderer>().material;
             Vector2 skyAt = sky.mainTextureOffset;
             p.Hit();
-            p.Run("wait 2.6");
+            Material rim = BowlerHandler.instance._GoGeneratedBall.GetComponent<Renderer>().material;
+            float rimAt = rim.GetFloat("_RimWidth");
+            p.Run("wait 0.2");
+            Assert.NotEqual(rimAt, rim.GetFloat("_RimWidth"));
+            p.Run("wait 2.4");
             GameObject popUp = GameObject.Find("ScoreStatsPopUp");
             Assert.NotNull(popUp);
             Assert.Equal("6", popUp.GetComponentInChildren<TextMesh>().text);

@@ -57,6 +57,12 @@ namespace Game.Tests
             Assert.Contains("GpLogoutButton", settings);
             Assert.Contains("GpLoginButton", p.Run("click GpLogoutButton", "show"));
             Assert.False(NativeSide.SignedIn);
+            string fbIn = p.Run("click FbLoginButton", "wait 1.2", "show");
+            Assert.Contains(" FbLogoutButton", fbIn);
+            Assert.DoesNotContain("FbLoginButton", fbIn);
+            string fbOut = p.Run("click FbLogoutButton", "show");
+            Assert.Contains(" FbLoginButton", fbOut);
+            Assert.DoesNotContain("FbLogoutButton", fbOut);
             p.Run("click PrivacyPolicyViewButton");
             Assert.Contains("OpenURL: http", p.Log.ToString());
             Assert.True(Play.Shown(p.Run("click BackButton", "show"), "MainMenuCanvas"));

@@ -59,7 +59,7 @@ namespace Game.Tests
             p.Write("prefs.json", Play.Returning);
             p.Restart().Run("wait 3.1");
             Assert.Equal("0", Play.Text(p.Show(), "TBestScore"));
-            p.Run("click SettingButton", "click FbLoginButton");
+            p.Run("click SettingButton", "click FbLogoutButton", "click FbLoginButton");   // the device still holds the Facebook login
             string restore = p.Run("wait 3.2", "show");
             Assert.Contains("OldUser = A SAVED GAME WAS FOUND", restore);
             Assert.DoesNotContain("Restore(off)", restore);
