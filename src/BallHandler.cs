@@ -266,7 +266,6 @@ public class BallHandler : MonoBehaviour, GameEventHandler.GameEventHandlerInter
         {
             _HitForce = 0;
         }
-        _HitForce = DataHandler._fForceforSixShot;
         TriggeredBat(_HitForce);
     }
 
@@ -744,10 +743,10 @@ public class BallHandler : MonoBehaviour, GameEventHandler.GameEventHandlerInter
     /// </summary>
     void OnDestroy()
     {
-        if (GameHandler.instance._iTotalNoOfBallsFaced % 6 == 0)
+        if (GameHandler.instance._iTotalNoOfBallsFaced % 6 == 0 && GameManager.mInstance._eGameState != GameManager.eGameState.GameOver)
         {
             // The last ball of an over puts the game into the bowler-change state instead of
-            // bowling again.
+            // bowling again, unless the game is already over.
             GameManager.mInstance._eGameState = GameManager.eGameState.ChangeBowlerState;
             UpdateGamePlaytTexts();
         }

@@ -58,6 +58,14 @@ public class BallsRotationScript : MonoBehaviour
         mMaterial.SetFloat("_RimWidth", mshaderwidth);
     }
 
+    /// <summary>
+    /// The material instance made in Start goes with the object.
+    /// </summary>
+    private void OnDestroy()
+    {
+        Destroy(mMaterial);
+    }
+
     private void SetRotating()
     {
         mTransform.Rotate(mVect3, Time.deltaTime * _fSpeedOfRotaiton);

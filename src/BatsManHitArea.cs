@@ -196,7 +196,7 @@ public class BatsManHitArea : MonoBehaviour {
             else
             {
                 tHitArea = new HitArea();
-                float tBlendIndex = (tIndexTop - tFloatIndex);
+                float tBlendIndex = (tFloatIndex - tIndexBottom);
 
                 HitArea tHitAreaTop = _CurrentHitAreaSet[tIndexTop];
                 HitArea tHitAreaBottom = _CurrentHitAreaSet[tIndexBottom];
@@ -205,11 +205,10 @@ public class BatsManHitArea : MonoBehaviour {
                 Vector3 v3Dim = tHitAreaTop._HitDimension - tHitAreaBottom._HitDimension;
                 float fPredictTime = tHitAreaTop._PredictTime - tHitAreaBottom._PredictTime;
 
-                // Interpolation uses tBlendNorm across the whole set rather than the fraction
-                // between the two chosen areas.
-                tHitArea._HitPosition = tHitAreaBottom._HitPosition + v3Pos * tBlendNorm;
-                tHitArea._HitDimension = tHitAreaBottom._HitDimension + v3Dim * tBlendNorm;
-                tHitArea._PredictTime = tHitAreaBottom._PredictTime + fPredictTime * tBlendNorm;
+                // Interpolation uses the fraction between the two chosen areas.
+                tHitArea._HitPosition = tHitAreaBottom._HitPosition + v3Pos * tBlendIndex;
+                tHitArea._HitDimension = tHitAreaBottom._HitDimension + v3Dim * tBlendIndex;
+                tHitArea._PredictTime = tHitAreaBottom._PredictTime + fPredictTime * tBlendIndex;
             }
             _CurrentHitArea = tHitArea;
         }
@@ -234,9 +233,9 @@ public class BatsManHitArea : MonoBehaviour {
                 tBallSpeed = 0f;
             Gizmos.color = new Color(0f, 0f, 1f, 0.5f);
 
-            Vector3 tDrawPoint = _CurrentHitArea._HitPosition + mTransform.position;
+            Vector3 tDrawPoint = _CurrentHitArea._HitPosition;
             tDrawPoint.z = tDrawPoint.z - tBallSpeed * Time.deltaTime;
-            Gizmos.DrawCube(tDrawPoint, _CurrentHitArea._HitDimension);
+            Gizmos.DrawCube(mTransform.position + mTransform.rotation * tDrawPoint, _CurrentHitArea._HitDimension);
         }
 
     }

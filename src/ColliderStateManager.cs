@@ -178,9 +178,10 @@ public class ColliderStateManager : MonoBehaviour
                         FielderAnimationHandler.m_Instance.Ready();
                     }
                     Invoke("GuiHandler.instance.LoadReviveCanvas", 1.5f);
-                    // The ball is destroyed in this frame, so later code here sees m_BallGenereted
-                    // as a destroyed reference that compares equal to null.
+                    // The ball is destroyed in this frame; the reference is cleared so Update no
+                    // longer puts it in hand and Reset does not settle it again.
                     Destroy(m_BallGenereted.gameObject);
+                    m_BallGenereted = null;
 
                     break;
             }

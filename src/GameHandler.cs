@@ -71,10 +71,10 @@ public class GameHandler : MonoBehaviour {
     public int _OverFour;
     public int _OverSix;
     /// <summary>
-    /// Unity creates MonoBehaviours itself, so this constructor is where the static instance gets
-    /// set. The last object constructed wins, which includes any instance built by the editor.
+    /// The static instance is set when the scene object wakes, not in a constructor, so copies the
+    /// engine builds while loading do not take its place.
     /// </summary>
-    private GameHandler()
+    void Awake()
     {
         instance = this;
     }

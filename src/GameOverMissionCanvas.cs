@@ -155,12 +155,12 @@ public class GameOverMissionCanvas : GUIItemsManager {
 		// Sets are shown 1-based: with 0 completed, the title reads "MISSION SET 1".
 		_MissionSet.text = "MISSION SET "+((MissionHandler.Instance._TotalCompletedMissionCount+1));
 		GoogleAnalyticsHandler.mInstance.MissionUpdate(MissionHandler.Instance._TotalCompletedMissionCount);
-		// Reads sets at the completed count and count+1, so the mission table needs an entry past
-		// the current set. Each pack needs at least _Mission.Length entries.
+		// Reads sets at the completed count and count+1 (the last set is its own next). Each pack
+		// needs at least _Mission.Length entries.
 		for(int i=0;i<_Mission.Length;i++)
 		{
 			_Mission[i].text = MissionHandler.Instance._Mission[MissionHandler.Instance._TotalCompletedMissionCount]._MissionPack[i]._MissionName.ToUpper();
-			_NextMission[i].text = MissionHandler.Instance._Mission[MissionHandler.Instance._TotalCompletedMissionCount+1]._MissionPack[i]._MissionName.ToUpper();
+			_NextMission[i].text = MissionHandler.Instance._Mission[Mathf.Min(MissionHandler.Instance._TotalCompletedMissionCount+1, MissionHandler.Instance._Mission.Length-1)]._MissionPack[i]._MissionName.ToUpper();
 			if(MissionHandler.Instance._Mission[MissionHandler.Instance._TotalCompletedMissionCount]._MissionPack[i]._Completed)
 			{
 				_Tick[i].SetActive(true);

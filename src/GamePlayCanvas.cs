@@ -178,7 +178,7 @@ public class GamePlayCanvas : GUIItemsManager
         }
         // The colour only tracks timing while a ball is in flight and before the bat has hit it,
         // so the last colour stays up after contact.
-        if (_sBowlerHandler._GoGeneratedBall != null && m_ScrBallHandler._BallState != eBallState.HittedByBat)
+        if (_sBowlerHandler._GoGeneratedBall != null && _sBowlerHandler._GoGeneratedBall.GetComponent<BallHandler>()._BallState != eBallState.HittedByBat)
         {
             UpdateIndicatorColor();
         }

@@ -28,18 +28,15 @@ using Facebook.Unity;
 
         public bool isPlayButtonClick;
 
-        /// <summary>
-        /// The private constructor sets the static instance, so it is assigned whenever Unity
-        /// creates this component, before Awake runs.
-        /// </summary>
-        private GuiHandler()
-        {
-		    instance = this;
-	    }
         public GuiHandler.GameState _GameState;
         public GameObject BatBar;
+        /// <summary>
+        /// The static instance is set here, when the scene object wakes, so copies the engine
+        /// builds while loading do not take its place.
+        /// </summary>
         private void Awake ()
         {
+		    instance = this;
             // Registration is keyed by the GameObject name, so two handlers on objects with the
             // same name would share one key.
             GameEventHandler.Instance.RegisterForEvents(gameObject.name, this);

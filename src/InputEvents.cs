@@ -87,9 +87,12 @@ public class InputEvents {
 
 	public void MouseButtomUp(Vector3 mMousePosition)
 	{
-        // While controls are disabled the swipe stays in the Swiping state.
+        // While controls are disabled the swipe ends without a shot.
         if (!_sPlayerAnimController.ActiveControls)
+        {
+            eSwipeState = SwipeState.None;
             return;
+        }
         if (eSwipeState != SwipeState.Swiping)
             return;
 

@@ -10,13 +10,13 @@ public class LookAtCameraBehaviour : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-        // Camera.current can be null outside rendering, so the frame is skipped.
-        if(Camera.current == null)
+        // With no main camera the frame is skipped.
+        if(Camera.main == null)
         {
             return;
         }
 
         // Keeping the object's own height turns it only around the vertical axis.
-        transform.LookAt(new Vector3(Camera.current.transform.position.x,transform.position.y,Camera.current.transform.position.z));
+        transform.LookAt(new Vector3(Camera.main.transform.position.x,transform.position.y,Camera.main.transform.position.z));
     }
 }

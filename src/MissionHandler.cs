@@ -255,9 +255,9 @@ public class MissionHandler : MonoBehaviour
         }
 
 
-        // Only a fully completed set advances progress; partial progress stays in the per-goal
-        // keys.
-        if (mMissionCount == _Mission[_TotalCompletedMissionCount]._MissionPack.Length)
+        // Only a fully completed set advances progress, and only while a next set exists; partial
+        // progress stays in the per-goal keys.
+        if (mMissionCount == _Mission[_TotalCompletedMissionCount]._MissionPack.Length && _TotalCompletedMissionCount < _Mission.Length - 1)
         {
             Debug.Log("Go Next");
             // Incremented before the loop below, so that loop clears the flags for the new set
@@ -272,8 +272,6 @@ public class MissionHandler : MonoBehaviour
 
             GameHandler.instance.ResetAtOneMission();
 
-            // After the last set is finished this index equals _Mission.Length and the access
-            // throws.
             for (int i = 0; i < _Mission[_TotalCompletedMissionCount]._MissionPack.Length; i++)
             {
                 PlayerPrefs.SetInt("CurrentFirstMission" + i, 0);
@@ -309,8 +307,9 @@ public class MissionHandler : MonoBehaviour
     /// </summary>
     public void GetMissionData()
     {
-        // Missing key returns 0, so a fresh install starts at the first set.
-        _TotalCompletedMissionCount = PlayerPrefs.GetInt("TotalMissionSetCompleted");
+        // Missing key returns 0, so a fresh install starts at the first set; a count past the
+        // table keeps the last set.
+        _TotalCompletedMissionCount = Mathf.Min(PlayerPrefs.GetInt("TotalMissionSetCompleted"), _Mission.Length - 1);
 
         // Every set before the current one is marked complete without reading saved flags.
         for (int i = 0; i < _TotalCompletedMissionCount; i++)
@@ -367,7 +366,9 @@ public class MissionHandler : MonoBehaviour
             _sGamePlayCanvas._tMissionText.transform.localScale = new Vector3(mMaxvalue, mMaxvalue * 0.67f, mMaxvalue);
             _sGamePlayCanvas._tMissionText.text = mString.ToUpper();
             // The pop-up slides down, turns after 2 s, and hides 2 s later; a second completion
-            // inside that window retargets the same bar.
+            // inside that window retargets the same bar and restarts those timers.
+            CancelInvoke("ChangeDirection");
+            CancelInvoke("DisableMisssionPopUp");
             Invoke("ChangeDirection", 2.0f);
         }
     }

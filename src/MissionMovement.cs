@@ -42,6 +42,6 @@ public class MissionMovement : MonoBehaviour
     {
         // Snaps back to the hidden point so the next enable starts sliding down from there, not
         // from where it stopped.
-        mt_Transform.position = mt_DisableReference.position;
+        transform.position = mt_DisableReference.position;
     }
 }

@@ -131,9 +131,8 @@ public class MissonCanvas : GUIItemsManager
 			// The current set is indexed by the completed-set count itself, because that count is
 			// also the index of the first unfinished set.
 			_Mission[i].text = MissionHandler.Instance._Mission[MissionHandler.Instance._TotalCompletedMissionCount]._MissionPack[i]._MissionName.ToUpper();
-			// The next set is read at count plus one, so the _Mission list must always hold one
-			// set beyond the current one, including when the last set is reached.
-			_NextMission[i].text = MissionHandler.Instance._Mission[MissionHandler.Instance._TotalCompletedMissionCount+1]._MissionPack[i]._MissionName.ToUpper();
+			// The next set is read at count plus one; on the last set it is that set again.
+			_NextMission[i].text = MissionHandler.Instance._Mission[Mathf.Min(MissionHandler.Instance._TotalCompletedMissionCount+1, MissionHandler.Instance._Mission.Length-1)]._MissionPack[i]._MissionName.ToUpper();
 			// Ticks are only switched on here, never off, so they rely on starting inactive in the
 			// scene.
 			if (MissionHandler.Instance._Mission [MissionHandler.Instance._TotalCompletedMissionCount]._MissionPack [i]._Completed) 

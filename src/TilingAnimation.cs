@@ -13,8 +13,7 @@ public class TilingAnimation : MonoBehaviour
 	{
 		
 		// The offset wraps between 2 and 4. The decreasing modes reset to 4 once below 2, and
-		// Y_Inc resets to 2 once above 4. X_Inc resets only when below 2 and otherwise keeps
-		// growing. Y_Dec resets only when above 4 and otherwise keeps falling.
+		// the increasing modes reset to 2 once above 4.
 		if (_OffsetAxis == _TileOffset.X_Dec) {		
 			if (_TilingOffset >= 2) {
 				_TilingOffset -= _Speed * Time.deltaTime;
@@ -33,18 +32,18 @@ public class TilingAnimation : MonoBehaviour
 				_TilingOffset = 2f;
 			}
 		} else if (_OffsetAxis == _TileOffset.X_Inc) {
-			if (_TilingOffset >= 2) {
+			if (_TilingOffset <= 4) {
 				_TilingOffset += _Speed * Time.deltaTime;
 				GetComponent<Renderer> ().material.mainTextureOffset = new Vector2 (_TilingOffset, 1f);
 			} else {
-				_TilingOffset = 4f;
+				_TilingOffset = 2f;
 			}
 		} else if (_OffsetAxis == _TileOffset.Y_Dec) {		
-			if (_TilingOffset <= 4) {
+			if (_TilingOffset >= 2) {
 				_TilingOffset -= _Speed * Time.deltaTime;
 				GetComponent<Renderer> ().material.mainTextureOffset = new Vector2 (1, _TilingOffset);
 			} else {
-				_TilingOffset = 2f;
+				_TilingOffset = 4f;
 			}
 		}
 	}

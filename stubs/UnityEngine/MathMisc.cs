@@ -21,6 +21,7 @@ namespace UnityEngine
         public static int CeilToInt(float f) { return (int)Math.Ceiling(f); }
         public static float Clamp(float v, float min, float max) { return v < min ? min : v > max ? max : v; }
         public static int Clamp(int v, int min, int max) { return v < min ? min : v > max ? max : v; }
+        public static int Min(int a, int b) { return a < b ? a : b; }
         public static float Clamp01(float v) { return Clamp(v, 0f, 1f); }
         public static float MoveTowards(float current, float target, float maxDelta)
         {

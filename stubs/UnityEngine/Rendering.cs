@@ -26,8 +26,6 @@ namespace UnityEngine
                 return null;
             }
         }
-        // Nothing renders here; the camera that would is the main one.
-        public static Camera current { get { return main; } }
     }
 
     public class Renderer : Component

@@ -49,10 +49,10 @@ namespace Game.Tests
             Assert.Equal("2", Play.Text(shown, "Ball2"));
             Assert.Equal(8, p.Pref("TotalRunScoredAll"));
 
-            // A ground shot that stops just short of the rope scores its distance.
-            Play rope = Play.Match();
-            rope.Hit("50 200", 0.02);
-            Assert.Equal("3", Play.Text(rope.Run("wait 4.5", "show"), "Ball1"));
+            // An early swipe hits with less force: a ground shot that scores its distance.
+            Play early = Play.Match();
+            early.Hit("0 200", 0.02);
+            Assert.Equal("1", Play.Text(early.Run("wait 4.5", "show"), "Ball1"));
         }
 
         [Fact]
@@ -71,7 +71,7 @@ namespace Game.Tests
         public void GameOver_CatchEndsInMissionScreenThenStatsThenReplay()
         {
             Play p = Play.Match();
-            p.Hit("200 57", 0.02);
+            p.Hit("200 57", 0.04);
             Assert.Contains("MISSION SET 1", p.WaitFor("GameOverMissionCanvas", 8));
             string stats = p.Run("click BackGround", "wait 0.1", "show");
             Assert.True(Play.Shown(stats, "GameOverCanvas"));
@@ -234,6 +234,10 @@ namespace Game.Tests
             Assert.NotSame(first, clouds.mainTexture);
             Assert.True(TimeHandler.Instance._TotalGameTime > 5f);
             Assert.NotEqual(skyAt, sky.mainTextureOffset);
+            Transform crowd = Play.Find<LookAtCameraBehaviour>().transform;
+            Vector3 toCamera = Camera.main.transform.position - crowd.position;
+            toCamera.y = 0f;
+            Assert.True(Vector3.Angle(crowd.forward, toCamera) < 1f, "the crowd faces the camera");
         }
     }
 }

@@ -95,6 +95,21 @@ namespace Game.Tests
                 MH._Mission[0]._MissionPack.Concat(MH._Mission[1]._MissionPack).Select(g => g._Completed));
         }
 
+        // The last set, all done, stays the current one at game over (7 sets done before it), and a count saved past the
+        // table (8) reads as that set.
+        [Theory]
+        [InlineData(7)]
+        [InlineData(8)]
+        public void MissionSet_TheLastSetStays(int saved)
+        {
+            Play p = Match("\"TotalMissionSetCompleted\":" + saved + ",\"CurrentFirstMission0\":1,\"CurrentFirstMission1\":1,\"CurrentFirstMission2\":1");
+            GuiHandler.instance.LoadGameOverMissionCanvas(true);
+            string end = p.Run("wait 0.1", "show");
+            Assert.Equal("MISSION SET 8", Play.Text(end, "MissionSet"));
+            Assert.Equal("DONE", Play.Text(end, "Done3"));
+            Assert.Equal(7, MH._TotalCompletedMissionCount);
+        }
+
         // ---- GameHandler ----
 
         // A six adds to the run of sixes and ends the run of fours (a four the reverse), any other ball ends both; the
@@ -182,6 +197,19 @@ namespace Game.Tests
             Assert.Equal(new[] { landed ? 2 : 3, landed ? 6 : 5 }, new[] { PlayerPrefs.GetInt("TotalSixCount"), PlayerPrefs.GetInt("TotalFourCount") });
             Assert.Equal(runs.ToString(), Canvas._tBalls[0].text);
             Assert.Equal(total.ToString(), Canvas._TMainScoreTxt.text);
+        }
+
+        // The over's last ball ended after the game is over (a catch destroys it): the game stays over.
+        [Fact]
+        public void LastBallOfOver_AfterGameOverKeepsGameOver()
+        {
+            Play p = Match();
+            p.Run("waitball");
+            GH._iTotalNoOfBallsFaced = 6;
+            GameManager.mInstance._eGameState = GameManager.eGameState.GameOver;
+            UnityEngine.Object.Destroy(BowlerHandler.instance._GoGeneratedBall);
+            p.Run("wait 0.1");
+            Assert.Equal(GameManager.eGameState.GameOver, GameManager.mInstance._eGameState);
         }
 
         // ---- CPlayFabUserData, as the match loads it from the device ----
@@ -285,6 +313,23 @@ namespace Game.Tests
             }
             else
                 Assert.InRange(PlayerHandler.instance.mfSwipeAngle, angle - 0.01, angle + 0.01);
+        }
+
+        // A swipe released while controls are off gives no shot and leaves the next swipe its own start.
+        [Fact]
+        public void SwipeWhileControlsOff_DroppedAndTheNextStartsAfresh()
+        {
+            Play p = Match();
+            InputEvents input = PlayerHandler.instance.GetInputEventRef;
+            PlayerAnimController controls = PlayerHandler.instance.GetComponent<PlayerAnimController>();
+            controls.DisableInputs();
+            input.MouseButtonDown(new Vector3(100f, 100f, 0f));
+            input.MouseButtomUp(new Vector3(100f, 400f, 0f));
+            controls.EnableInputs();
+            p.Run("waitball");
+            input.MouseButtonDown(new Vector3(600f, 300f, 0f));
+            input.MouseButtomUp(new Vector3(800f, 400f, 0f));
+            Assert.InRange(PlayerHandler.instance.mfSwipeAngle, 26.55, 26.58);
         }
 
         // ---- BatsManHitArea: where the delivered ball is in the hit zone (local z 0..5 from the batsman) ----
