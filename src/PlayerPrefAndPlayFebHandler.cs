@@ -176,10 +176,9 @@ public class PlayerPrefAndPlayFebHandler : MonoBehaviour {
 		for (int i = 0; i < 3; i++)
 		{
 			PlayerPrefs.SetInt("CurrentFirstMission" + i, CPlayFabHelper.Instance._UserData.GetIntForKey("CurrentFirstMission" + i));
-			if( PlayerPrefs.GetInt("CurrentFirstMission" + i) == 1)
+			// If every set is completed, the count equals _Mission.Length and no set is in progress.
+			if( PlayerPrefs.GetInt("CurrentFirstMission" + i) == 1 && MissionHandler.Instance._TotalCompletedMissionCount < MissionHandler.Instance._Mission.Length)
 			{
-				// If every set is completed, the count equals _Mission.Length and this index is
-				// out of range whenever a flag is 1.
 				MissionHandler.Instance._Mission[MissionHandler.Instance._TotalCompletedMissionCount]._MissionPack[i]._Completed = true;
 
 

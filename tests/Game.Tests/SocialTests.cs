@@ -1,5 +1,6 @@
 // Jobs 16 and 17: Facebook friends and posts (fb.json), the PlayFab cloud save (playfab.json).
 using System.IO;
+using Platform;
 using Xunit;
 
 namespace Game.Tests
@@ -66,6 +67,17 @@ namespace Game.Tests
             p.Run("click Restore", "wait 1.2", "click BackButton");
             Assert.Equal("6", Play.Text(p.Show(), "TBestScore"));
             Assert.Equal(6, p.Pref("Best"));
+
+            // A saved game with every mission set done (as the last set leaves it) restores in full: its best is sent and published.
+            string dir = DirWithGraph();
+            File.WriteAllText(Path.Combine(dir, "prefs.json"), "{\"Int\":{\"Tutorials\":1,\"Best\":30,\"TotalMissionSetCompleted\":8,\"CurrentFirstMission0\":1}}");
+            Play done = Play.Menu(dir: dir);
+            done.Run("click SettingButton", "click FbLoginButton", "wait 1.2", "quit");
+            done.Write("prefs.json", Play.Returning);
+            done.Write("fb.json", Graph);   // a new device, and no score on Facebook yet
+            done.Restart().Run("wait 3.1", "click SettingButton", "click FbLoginButton", "wait 3.2", "click Restore");
+            Assert.Contains(NativeSide.Requests, r => r.Key == "Send_Score" && r.Value == "30");
+            Assert.Matches("\"first_name\": \"Me\",\\s*\"score\": 30", done.Kept("fb.json"));   // published once the publish login is granted
         }
     }
 }
