@@ -128,6 +128,8 @@ public class RestoreHandler : GUIItemsManager
 		else 
 		{
 			Debug.Log("Login is true + Call back is true + can not get the user data"+pStr);
+			// Without the cloud values there is nothing to restore, so Restore is not offered.
+			_Button[0].SetActive(false);
 		 
 		}
 	}

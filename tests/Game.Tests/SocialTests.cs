@@ -61,6 +61,13 @@ namespace Game.Tests
             p.Restart().Run("wait 3.1");
             Assert.Equal("0", Play.Text(p.Show(), "TBestScore"));
             p.Run("click SettingButton", "click FbLogoutButton", "click FbLoginButton");   // the device still holds the Facebook login
+            // The saved game cannot be read (the server is away): it is not offered for restore.
+            p.Run("wait 1.2");
+            File.Move(Path.Combine(p.Dir, "playfab.json"), Path.Combine(p.Dir, "away.json"));
+            Assert.DoesNotContain(" Restore", p.Run("wait 2", "show"));
+            p.Run("click Cross");
+            File.Move(Path.Combine(p.Dir, "away.json"), Path.Combine(p.Dir, "playfab.json"));
+            p.Run("click FbLogoutButton", "click FbLoginButton");
             string restore = p.Run("wait 3.2", "show");
             Assert.Contains("OldUser = A SAVED GAME WAS FOUND", restore);
             Assert.DoesNotContain("Restore(off)", restore);
