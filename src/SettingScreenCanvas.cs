@@ -388,14 +388,14 @@ public class SettingScreenCanvas : GUIItemsManager
 		 */
 		void CheckFaceBookStatus ()
 		{
-				if (PlayerPrefs.GetInt ("FbStatus") == 0) {
+				if (!CFBHelper.Instance.IsFBLoggedIn) {
 						_GoFbLogin.SetActive (true);
 						_GoFbLogOut.SetActive (false);
-						PlayerPrefs.SetInt ("FbStatus", 1);
+						PlayerPrefs.SetInt ("FbStatus", 0);
 				} else {
 						_GoFbLogOut.SetActive (true);
 						_GoFbLogin.SetActive (false);
-			PlayerPrefs.SetInt ("FbStatus", 0);
+			PlayerPrefs.SetInt ("FbStatus", 1);
 				}
 		}
 

@@ -48,6 +48,7 @@ namespace Game.Tests
             Play p = Play.Menu();
             string settings = p.Run("click SettingButton", "show");
             Assert.Contains("SoundButtonOn", settings);
+            Assert.Equal(0, p.Pref("FbStatus"));   // logged out: the login button's status is kept
             p.Run("click SoundButtonOn");
             Assert.Equal(0f, AudioListener.volume);
             Assert.Equal(1, p.Pref("SoundStatus"));
