@@ -272,7 +272,6 @@ public class GameOverCanvas : GUIItemsManager
         _TSixCount.text = string.Empty + _ScrGameHandlerRef._iNumberOfSixes;
         _TFourCount.text = string.Empty + _ScrGameHandlerRef._iNumberOfFours;
         _TPresentscore.text = string.Empty + _ScrGameHandlerRef._iTotalScore;
-        // There is no FB copy of the best-score text here; _TBestCountFB is never written.
         _TBestCount.text = string.Empty + DataHandler.BestScore;
 
 		_TOversCountFB.text = string.Empty + _ScrGameHandlerRef._iOverCount;
@@ -280,6 +279,7 @@ public class GameOverCanvas : GUIItemsManager
 		_TSixCountFB.text = string.Empty + _ScrGameHandlerRef._iNumberOfSixes;
 		_TFourCountFB.text = string.Empty + _ScrGameHandlerRef._iNumberOfFours;
 		_TPresentscoreFB.text = string.Empty + _ScrGameHandlerRef._iTotalScore;
+		_TBestCountFB.text = string.Empty + DataHandler.BestScore;
     }
 
     // Update is called once per frame

@@ -104,6 +104,7 @@ namespace Game.Tests
             string score = Play.Text(stats, "TPresentscore");
             Assert.True(int.Parse(score) >= 20);
             Assert.Equal(score, Play.Text(stats, "TBestCount"));
+            Assert.Equal(score, Play.Text(stats, "TBestCountFB"));
             int balls = int.Parse(Play.Text(stats, "TOversCount")) * 6 + int.Parse(Play.Text(stats, "TBallCount").TrimStart('.'));
             Assert.Equal((int.Parse(score) * 100f / balls).ToString("f2"), Play.Text(stats, "TStkRate"));
 
