@@ -176,6 +176,7 @@ public class CFBHelper : MonoBehaviour
             if (AppLogInCallBack != null)
             {
                 AppLogInCallBack("true");
+                AppLogInCallBack = null;
             }
         }
         else
