@@ -304,9 +304,8 @@ public class CPlayFabUserData
                         if(eachData.Key == "UserData") {
                             
                             JSONObject pJson = new JSONObject(eachData.Value.Value);
-                            // Counts as available only when the stored object has more than one
-                            // key; a one-key object reports false.
-                            if(pJson.keys.Count > 1){
+                            // Counts as available when the stored object has at least one key.
+                            if(pJson.keys.Count > 0){
                                  returnValue = true;
                             }
                         }

@@ -46,6 +46,7 @@ public class FBPlayerInfo
         // starting size.
         Texture2D tPicTex = new Texture2D(128, 128, TextureFormat.ARGB32, false);
         tDownloadPic.LoadImageIntoTexture(tPicTex);
+        tDownloadPic.Dispose();
         if (tPicTex != null)
         {
             Sprite aSprite = new Sprite();

@@ -53,9 +53,8 @@ public class FBTest : MonoBehaviour
         {
             Ids[i] = CFBHelper.Instance.NonPlayingFriendsList[i].id;
         }
-        // The non-playing list must be loaded and non-empty first; indexing element 0 throws on an
-        // empty list.
-        FBPlayerInfo aInfo = CFBHelper.Instance.NonPlayingFriendsList[0];
+        // The first non-playing friend, or null while the list is empty.
+        FBPlayerInfo aInfo = CFBHelper.Instance.NonPlayingFriendsList.Count > 0 ? CFBHelper.Instance.NonPlayingFriendsList[0] : null;
         // All ids go into one comma-separated string, passed as the single entry of "to". Friends
         // "a" and "b" give { "a,b" }.
         string idList = string.Join(",", Ids);

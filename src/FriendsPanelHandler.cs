@@ -146,8 +146,10 @@ public class FriendsPanelHandler : MonoBehaviour
 	
 	private void SetScrollPanelHeight()
 	{
-		// Reads the last item's rect before the variable is reused for the holder.
-		fYHeight = mTempRectTransform.rect.y;
+		// Reads the last item's rect before the variable is reused for the holder; with no item
+		// fYHeight keeps its value.
+		if(mTrFriendItemList.Count > 0)
+			fYHeight = mTempRectTransform.rect.y;
 		
 		mTempRectTransform = mTrFbFriendsListHolder.GetComponent<RectTransform>();
 		// A line through (1, 50) and (7, 725) has a slope of 112.5, so 3 items give 275 and 10

@@ -57,6 +57,8 @@ namespace UnityEngine
         // No network here: every request is done at once with nothing received.
         public bool isDone { get { return true; } }
         public void LoadImageIntoTexture(Texture2D texture) { }
+        // Nothing was downloaded, so there is nothing to release.
+        public void Dispose() { }
     }
 
     public class WWWForm
