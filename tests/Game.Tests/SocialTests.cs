@@ -1,5 +1,6 @@
 // Jobs 16 and 17: Facebook friends and posts (fb.json), the PlayFab cloud save (playfab.json).
 using System.IO;
+using Platform;
 using Xunit;
 
 namespace Game.Tests
@@ -60,12 +61,30 @@ namespace Game.Tests
             p.Restart().Run("wait 3.1");
             Assert.Equal("0", Play.Text(p.Show(), "TBestScore"));
             p.Run("click SettingButton", "click FbLogoutButton", "click FbLoginButton");   // the device still holds the Facebook login
+            // The saved game cannot be read (the server is away): it is not offered for restore.
+            p.Run("wait 1.2");
+            File.Move(Path.Combine(p.Dir, "playfab.json"), Path.Combine(p.Dir, "away.json"));
+            Assert.DoesNotContain(" Restore", p.Run("wait 2", "show"));
+            p.Run("click Cross");
+            File.Move(Path.Combine(p.Dir, "away.json"), Path.Combine(p.Dir, "playfab.json"));
+            p.Run("click FbLogoutButton", "click FbLoginButton");
             string restore = p.Run("wait 3.2", "show");
             Assert.Contains("OldUser = A SAVED GAME WAS FOUND", restore);
             Assert.DoesNotContain("Restore(off)", restore);
             p.Run("click Restore", "wait 1.2", "click BackButton");
             Assert.Equal("6", Play.Text(p.Show(), "TBestScore"));
             Assert.Equal(6, p.Pref("Best"));
+
+            // A saved game with every mission set done (as the last set leaves it) restores in full: its best is sent and published.
+            string dir = DirWithGraph();
+            File.WriteAllText(Path.Combine(dir, "prefs.json"), "{\"Int\":{\"Tutorials\":1,\"Best\":30,\"TotalMissionSetCompleted\":8,\"CurrentFirstMission0\":1}}");
+            Play done = Play.Menu(dir: dir);
+            done.Run("click SettingButton", "click FbLoginButton", "wait 1.2", "quit");
+            done.Write("prefs.json", Play.Returning);
+            done.Write("fb.json", Graph);   // a new device, and no score on Facebook yet
+            done.Restart().Run("wait 3.1", "click SettingButton", "click FbLoginButton", "wait 3.2", "click Restore");
+            Assert.Contains(NativeSide.Requests, r => r.Key == "Send_Score" && r.Value == "30");
+            Assert.Matches("\"first_name\": \"Me\",\\s*\"score\": 30", done.Kept("fb.json"));   // published once the publish login is granted
         }
     }
 }
