@@ -158,10 +158,9 @@ public class PlayerPrefAndPlayFebHandler : MonoBehaviour {
 		
 		}
 		// Count of fully finished mission sets; sets 0 to count-1 are marked complete below, in
-		// array order.
-		MissionHandler.Instance._TotalCompletedMissionCount = PlayerPrefs.GetInt("TotalMissionSetCompleted");
+		// array order. A count past the table keeps the last set, as MissionHandler does.
+		MissionHandler.Instance._TotalCompletedMissionCount = Mathf.Min(PlayerPrefs.GetInt("TotalMissionSetCompleted"), MissionHandler.Instance._Mission.Length - 1);
 
-		// Throws IndexOutOfRange if the stored count is larger than _Mission.Length.
 		for (int i = 0; i < MissionHandler.Instance._TotalCompletedMissionCount; i++)
 		{
 
@@ -176,8 +175,7 @@ public class PlayerPrefAndPlayFebHandler : MonoBehaviour {
 		for (int i = 0; i < 3; i++)
 		{
 			PlayerPrefs.SetInt("CurrentFirstMission" + i, CPlayFabHelper.Instance._UserData.GetIntForKey("CurrentFirstMission" + i));
-			// If every set is completed, the count equals _Mission.Length and no set is in progress.
-			if( PlayerPrefs.GetInt("CurrentFirstMission" + i) == 1 && MissionHandler.Instance._TotalCompletedMissionCount < MissionHandler.Instance._Mission.Length)
+			if( PlayerPrefs.GetInt("CurrentFirstMission" + i) == 1)
 			{
 				MissionHandler.Instance._Mission[MissionHandler.Instance._TotalCompletedMissionCount]._MissionPack[i]._Completed = true;
 

@@ -75,7 +75,7 @@ namespace Game.Tests
             Assert.Equal("6", Play.Text(p.Show(), "TBestScore"));
             Assert.Equal(6, p.Pref("Best"));
 
-            // A saved game with every mission set done (as the last set leaves it) restores in full: its best is sent and published.
+            // A saved game whose mission count is past the table restores in full: its best is sent and published.
             string dir = DirWithGraph();
             File.WriteAllText(Path.Combine(dir, "prefs.json"), "{\"Int\":{\"Tutorials\":1,\"Best\":30,\"TotalMissionSetCompleted\":8,\"CurrentFirstMission0\":1}}");
             Play done = Play.Menu(dir: dir);
