@@ -22,7 +22,6 @@ public class GamePlayCanvas : GUIItemsManager
     int miCount = 0;                       
     [SerializeField]
     Image _IHittingIndicator;             
-    BallHandler m_ScrBallHandler;                         
     Color mc_IndicatorColor;                         
     Transform m_PopUp;   
     public Slider _sSpeedSlider;
@@ -52,7 +51,6 @@ public class GamePlayCanvas : GUIItemsManager
         _sBatManHitArea = m_ScrGameHandlerRef.GetPlayerRef.GetComponent<BatsManHitArea>();
         _sMisionHandler = MissionHandler.Instance;
         MissionHandler.Instance._sGamePlayCanvas = this;
-        m_ScrBallHandler = _sBowlerHandler._GoBallPrefab.GetComponent<BallHandler>();
 
         SetToTargetSetting();
 
